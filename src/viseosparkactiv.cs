@@ -13,7 +13,7 @@ using static videospark.viseosparkactiv;
 using static Android.Telephony.Gsm.GsmCellLocation;
 namespace videospark
 {
-    [Activity(Label = "viseosparkactiv")]
+    [Activity(Label = "viseosparkactiv", MainLauncher = true)]
     public partial class viseosparkactiv : Activity
     {
         private ProgressDialog Progressbar;
@@ -109,6 +109,7 @@ namespace videospark
         public partial class JavascriptResult : Java.Lang.Object, IValueCallback
         {
             public string Result;
+            public void OnReceiveValue(Java.Lang.Object value) => Result = value?.ToString();
         }
 
         public class CustomWebClient : WebViewClient
