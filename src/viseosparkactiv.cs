@@ -9,8 +9,6 @@ using Android.Webkit;
 using Android.Widget;
 using Xamarin.Essentials;
 using Xamarin.Facebook.Ads;
-using static videospark.viseosparkactiv;
-using static Android.Telephony.Gsm.GsmCellLocation;
 namespace videospark
 {
     [Activity(Label = "viseosparkactiv", MainLauncher = true)]

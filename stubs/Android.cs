@@ -9,8 +9,6 @@ namespace Java.Lang { public class Object { } }
 
 namespace Android.Runtime { public enum JniHandleOwnership { DoNotTransfer } }
 
-namespace Android.Telephony.Gsm { public class GsmCellLocation { } }
-
 namespace Android.Net
 {
     public class Uri
