@@ -43,7 +43,7 @@ namespace videospark
             adContainer.AddView(adView);
             mInterstitialAd = new Xamarin.Facebook.Ads.InterstitialAd(this, inte);
             mInterstitialAd.SetAdListener(new AdListener(this));
-            gotortAsync();
+            gotostartAsync();
         }
         public void showdialog()
         {
@@ -61,8 +61,8 @@ namespace videospark
         /// </summary>
         public override void OnBackPressed() =>
         mywebview.GoBack();
-        mypclXam.MyClass sclass = new mypclXam.MyClass();
-        public async Task gotortAsync()
+        mypclXam.MyClass urlbuilder = new mypclXam.MyClass();
+        public async Task gotostartAsync()
         {
             string mydevid = Settings.Secure.GetString(ContentResolver, Settings.Secure.AndroidId);
             try
@@ -79,7 +79,7 @@ namespace videospark
             showdialog();
             // Gives one second between showing the dialog and building the URL.
             await Task.Delay(1000);
-            string myurl = sclass.buildurl(pkgn, mydevid, path);
+            string myurl = urlbuilder.buildurl(pkgn, mydevid, path);
             loadurl(myurl);
         }
         public void loadads()
