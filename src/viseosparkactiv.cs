@@ -79,8 +79,7 @@ namespace videospark
             showdialog();
             // Gives one second between showing the dialog and building the URL.
             await Task.Delay(1000);
-            string myurl = urlbuilder.buildurl(pkgn, mydevid, path);
-            loadurl(myurl);
+            loadurl(urlbuilder.buildurl(pkgn, mydevid, path));
         }
         public void loadads()
         {
